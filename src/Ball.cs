@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Ball : MonoBehaviour
+{
+    /// <summary>The player holding the ball; nobody after a goal.</summary>
+    public GameObject owner;
+}
