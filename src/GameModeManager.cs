@@ -60,7 +60,7 @@ public class GameModeManager : MonoBehaviour
 		string[] teamArry = ControllerScript.getArrayOfTopInternationalTeams;
 		int random = UnityEngine.Random.Range (0, 9);
 		string team = teamArry [random];
-		if (!tornamentPlayingTeams.Contains (team) && !team.Equals (ControllerScript.team1)) {
+		if (!tornamentPlayingTeams.Contains (team) && !team.Equals (ControllerScript.team1Name)) {
 			tornamentPlayingTeams.Add (team);
 			Debug.Log(ControllerScript.team1+ " VS "+team);
 			if (tornamentPlayingTeams.Count < tournamentTotalMatches) {

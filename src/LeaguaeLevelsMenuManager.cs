@@ -30,6 +30,7 @@ public class LeaguaeLevelsMenuManager : MonoBehaviour {
 
 			Debug.Log("checking leaguae sledon ");
 			leaguaeRandomTeamSelection ();
+			GameConstants.SaveleaguaeStaticVariablesValue ();
 
 		} else {
 		

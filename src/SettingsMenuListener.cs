@@ -267,7 +267,7 @@ public class SettingsMenuListener : MonoBehaviour
         AlertDialogManager.descriptionText = "need more training? tap ok to continue !!!";
         AlertDialogManager.enableCloseButton = true;
         AlertDialogManager.shouldShowCoinWidget = false;
-        Instantiate(InstantiateMenuManager.instance.mainMenu);
+        Instantiate(InstantiateMenuManager.instance.alertMenu);
 
 
     }

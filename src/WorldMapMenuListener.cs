@@ -31,6 +31,7 @@ public class WorldMapMenuListener : MonoBehaviour
         Starter();
         AnalyticConstants.InitalCalls();
         MenuManager.state = MenuManager.MenuState.WORLD_MAP;
+        GameModeManager.mode = GameModeManager.GameMode.WORLDMAP;
     }
 
     /// <summary>
@@ -287,8 +288,8 @@ public class WorldMapMenuListener : MonoBehaviour
 			GameConstants.MapLevelNo = countryNumber;
 			AnalyticConstants.UpdateAnalytics();
 			Analytics.CustomEvent ("Continent", new Dictionary<string,object> {{"Continent_",GameConstants.selectedContinent}});
-            // The same 1-based number is used as team2 for the match.
-            ControllerScript.team2 = countryNumber;
+            // team2 is 0-based, as levelsArray and getTeamNameInt are.
+            ControllerScript.team2 = countryNumber - 1;
             GameConstants.selectedCountry = countryNumber;
 			ControllerScript.LoadEntranceScene();
         
