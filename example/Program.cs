@@ -126,7 +126,7 @@ public static class Program
     {
         if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
         {
-            GameObject found = near?.transform.root.GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == text) ?? GameObject.Find(text);
+            GameObject found = near?.transform.root.gameObject.GetComponentsInChildren<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == text) ?? GameObject.Find(text);
             return type == typeof(GameObject) ? found : found?.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
         if (type.IsEnum)

@@ -96,8 +96,6 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 
         internal Component CopyFor(GameObject owner)
         {
@@ -152,7 +150,6 @@ namespace UnityEngine
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     public class Camera : Behaviour
@@ -196,7 +193,6 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
         /// <summary>The top value is left out.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     public static class Resources
