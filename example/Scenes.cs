@@ -32,10 +32,15 @@ public static class Scenes
         Engine.scenes["Football_Match"] = Match;
     }
 
-    /// <summary>The managers, the "UI" ad object and the header are made once and kept across scene loads.</summary>
+    /// <summary>
+    /// The managers, the "UI" ad object and the header are made once and kept across scene loads.
+    /// CoreLevels is not kept: each scene that uses it has its own, so a match's judging and its
+    /// pending calls end with the match.
+    /// </summary>
     static GameObject[] MainMenu()
     {
         var roots = new List<GameObject> { new GameObject("MainMenu") };
+        roots[0].AddComponent<CoreLevels>();
         if (InstantiateMenuManager.instance == null)
         {
             var managers = new GameObject("Managers");
@@ -48,7 +53,6 @@ public static class Scenes
             menus.matchendQuick = prefabs["MatchEndQuick"];
             menus.rateMenu = prefabs["RateMenu"];
             menus.roundUpMenu = prefabs["RoundUp"];
-            managers.AddComponent<CoreLevels>();
             managers.AddComponent<SoundEffectManager>();
             var ui = new GameObject("UI") { tag = "UI" };
             ui.AddComponent<AdController>();
@@ -67,6 +71,7 @@ public static class Scenes
     {
         var camera = new GameObject("MainCamera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
+        camera.AddComponent<CoreLevels>();
         var core = camera.AddComponent<CoreGame>();
         core.referee = new GameObject("Referee");
         core.gameplayHud = new GameObject("HUD") { tag = "HUD" };

@@ -59,7 +59,7 @@ public class AlertDialogManager : MonoBehaviour
         Debug.Log("ok button taped on alertbox");
         if (AlertDialogConfirmButtonClicked != null)
         {
-            // OK does not clear the handlers, so they fire again on the next dialog's OK.
+            // OK does not clear the handlers; each one removes itself when it runs.
             AlertDialogManager.AlertDialogConfirmButtonClicked();
         }
 		Destroy (transform.root.gameObject);

@@ -190,6 +190,7 @@ public class CoreLevels : MonoBehaviour
 		Debug.Log("onclick Event recieved in button listener");
 		GameConstants.SuddenDeathQuitAndResetStaticVariables();
 		Destroy(AlertBody);
+		AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
 	}
 
 

@@ -343,8 +343,7 @@ public class WorldMapMenuListener : MonoBehaviour
     /// </summary>
     public void watchVideoButton()
     {
-        // The dialog clears all subscribers when it is closed, and each press here adds another
-        // handler until then.
+        // The handler removes itself when OK runs it, and the close button clears all subscribers.
         AlertDialogManager.AlertDialogConfirmButtonClicked += new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
         AlertDialogManager.descriptionText = "Are you really want to unlock level by watching video ad?";
         // The close button resets this flag, so a cancelled dialog cannot start the reward later.
@@ -370,6 +369,7 @@ public class WorldMapMenuListener : MonoBehaviour
                 uiHolder.GetComponent<AdController>().ChangeState();
             }
         }
+        AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
     }
 
 

@@ -72,13 +72,9 @@ public class GoalTests : Play
 public class ChallengeJudgingTests : Play
 {
     [Fact]
-    public void WinningTheFirstChallengeFromTheMapEndsTheMatchAndUnlocksTheNextTeam()
+    public void WinningTheFirstChallengeFromTheMapEndsTheMatchAndUnlocksTheNextTeamAndTheNextMatchIsJudgedOnItsOwn()
     {
-        var map = Open("WorldMap");
-        map.GetComponent<WorldMapMenuListener>().SelectContinent(Find("America", map));
-        map.GetComponent<WorldMapMenuListener>().SelectCountry(Find("1", map));
-        SceneManager.LoadScene("Football_Match");
-        Frame();
+        FromTheMap(1);
         Score("OpponentGoal");
         Frame(0.1f);
         Assert.True(CoreGame.inGame.gameOver);
@@ -87,6 +83,26 @@ public class ChallengeJudgingTests : Play
         Assert.True(GameConstants.isItemUnlocked("America_2"));
         Assert.Equal(1, GameConstants.totalNumberOfMatchesWon());
         Assert.Equal("Summary", Text("Round", GameObject.Find("RoundUp")));
+
+        GameObject.Find("RoundUp").GetComponent<RoundUpMenuListener>().continueButtonClicked();
+        SceneManager.LoadScene("MainMenu");
+        Frame();
+        Assert.DoesNotContain("level unlocked", Printed(() => FromTheMap(2)));
+        PlayToFullTime(CoreGame.inGame);
+        Assert.Equal((3, 3), (CoreGame.inGame.score_local, CoreGame.inGame.score_visiting));
+        Assert.Single(Engine.Roots(), g => g.name == "RoundUp");
+        Assert.False(GameConstants.isItemUnlocked("America_3"));
+    }
+
+    /// <summary>Opens the map, taps America and the team, and loads the match, as the host does.</summary>
+    static void FromTheMap(int team)
+    {
+        var map = Open("WorldMap");
+        map.GetComponent<WorldMapMenuListener>().SelectContinent(Find("America", map));
+        Frame();
+        map.GetComponent<WorldMapMenuListener>().SelectCountry(Find(team.ToString(), map));
+        SceneManager.LoadScene("Football_Match");
+        Frame();
     }
 
     [Fact]
@@ -109,6 +125,15 @@ public class ChallengeJudgingTests : Play
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.Equal(0, GameStatsScript.totalOpponentDeaths);
         Assert.False(GameConstants.isItemUnlocked("America_5"));
+
+        var map = Open("WorldMap");
+        map.GetComponent<WorldMapMenuListener>().SelectContinent(Find("America", map));
+        map.GetComponent<WorldMapMenuListener>().watchVideoButton();
+        GameObject.Find("AlertDialog").GetComponent<AlertDialogManager>().okButtonClicked();
+        Frame();
+        Assert.True(GameConstants.isItemUnlocked("America_2"));
+        Assert.True(map);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
     [Fact]

@@ -243,7 +243,7 @@ public class SettingsTests : Play
 public class WorldMapTests : Play
 {
     [Fact]
-    public void AnUnlockedTeamStartsItsChallengeAndAVideoUnlocksTheNextTeam()
+    public void AnUnlockedTeamStartsItsChallengeAndEachVideoUnlocksOneNextTeam()
     {
         var menu = Open("WorldMap");
         var map = menu.GetComponent<WorldMapMenuListener>();
@@ -252,12 +252,15 @@ public class WorldMapTests : Play
         Assert.Equal("Level 1 :- [ Score a goal to win first challenge ]", map.instructionLabel.text);
         Assert.Equal(new[] { false, true }, map.teamLocks.Take(2).Select(l => l.activeSelf));
 
-        map.watchVideoButton();
-        GameObject.Find("AlertDialog").GetComponent<AlertDialogManager>().okButtonClicked();
-        Frame();
-        Assert.True(GameConstants.isItemUnlocked("America_2"));
-        Assert.False(map.teamLocks[1].activeSelf);
-        Assert.Same(map.regionTeams[1].transform, map.teamPointer.transform.parent);
+        for (int video = 0; video < 2; video++)
+        {
+            map.watchVideoButton();
+            GameObject.Find("AlertDialog").GetComponent<AlertDialogManager>().okButtonClicked();
+            Frame();
+        }
+        Assert.Equal(new[] { true, true, false }, new[] { 2, 3, 4 }.Select(team => GameConstants.isItemUnlocked("America_" + team)));
+        Assert.Equal(new[] { false, false, true }, map.teamLocks.Skip(1).Take(3).Select(l => l.activeSelf));
+        Assert.Same(map.regionTeams[2].transform, map.teamPointer.transform.parent);
         Assert.Contains("details?id=com.example.promogame", Printed(map.openPromoGame));
 
         string printed = Printed(() => map.SelectCountry(Find("2", menu)));
