@@ -177,7 +177,7 @@ public class RoundUpMenuListener : MonoBehaviour {
             GameObject uiThing = GameObject.FindGameObjectWithTag("UI");
             if (uiThing != null)
             {
-                AdConstants.currentState = AdConstants.States.OnHalfSummaryMenu;
+                AdConstants.currentState = AdConstants.States.OnGameOver;
                 GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
 
             }

@@ -261,8 +261,9 @@ public class SettingsMenuListener : MonoBehaviour
 
     public void showTutorialButton()
     {
-        // This handler is removed again only when confirm is clicked. If the dialog is closed
-        // another way, it stays attached.
+        // Removed first, so a second tap does not attach it twice. It removes itself when confirm
+        // runs it, and the close button clears all handlers.
+        AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
         AlertDialogManager.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
         AlertDialogManager.descriptionText = "need more training? tap ok to continue !!!";
         AlertDialogManager.enableCloseButton = true;

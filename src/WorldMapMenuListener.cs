@@ -343,7 +343,9 @@ public class WorldMapMenuListener : MonoBehaviour
     /// </summary>
     public void watchVideoButton()
     {
-        // The handler removes itself when OK runs it, and the close button clears all subscribers.
+        // Removed first, so a second tap does not attach it twice. The handler removes itself when
+        // OK runs it, and the close button clears all subscribers.
+        AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
         AlertDialogManager.AlertDialogConfirmButtonClicked += new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
         AlertDialogManager.descriptionText = "Are you really want to unlock level by watching video ad?";
         // The close button resets this flag, so a cancelled dialog cannot start the reward later.

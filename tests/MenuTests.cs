@@ -204,6 +204,8 @@ public class SettingsTests : Play
         Assert.Contains("Ad: more games page", printed);
 
         settings.showTutorialButton();
+        settings.showTutorialButton();
+        Assert.Equal(1, ConfirmHandlers);
         Assert.Equal("¿necesitas más entrenamiento? toca ok para continuar", Text("Description", GameObject.Find("AlertDialog")));
         GameObject.Find("AlertDialog").GetComponent<AlertDialogManager>().okButtonClicked();
         Frame();
@@ -254,6 +256,8 @@ public class WorldMapTests : Play
 
         for (int video = 0; video < 2; video++)
         {
+            // A second tap before OK adds no second reward.
+            map.watchVideoButton();
             map.watchVideoButton();
             GameObject.Find("AlertDialog").GetComponent<AlertDialogManager>().okButtonClicked();
             Frame();

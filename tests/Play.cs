@@ -20,11 +20,16 @@ public abstract class Play
         Scenes.Register();
     }
 
+    static readonly FieldInfo confirmHandlers = typeof(AlertDialogManager).GetField("AlertDialogConfirmButtonClicked", BindingFlags.Static | BindingFlags.NonPublic);
+
+    /// <summary>How many handlers the alert dialog's OK would run.</summary>
+    protected static int ConfirmHandlers => ((Delegate)confirmHandlers.GetValue(null))?.GetInvocationList().Length ?? 0;
+
     protected Play()
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
-        typeof(AlertDialogManager).GetField("AlertDialogConfirmButtonClicked", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        confirmHandlers.SetValue(null, null);
         GameConstants.selectedContinent = "America";
         GameConstants.leaguaeMatchNumber = 0;
         GameConstants.leaguaePlayingTeams = new ArrayList();
