@@ -14,7 +14,7 @@ public class RegionTeamSelectionMenuListener : MonoBehaviour
     public GameObject[] regions;
     int index;
     int limit;
-    private GameObject pp;
+    private GameObject myPlayer;
 
     // Use this for initialization
     void Start()
@@ -24,8 +24,8 @@ public class RegionTeamSelectionMenuListener : MonoBehaviour
         // OnDestroy.
         if (GameObject.FindGameObjectWithTag("MyPlayer") != null)
         {
-            pp = GameObject.FindGameObjectWithTag("MyPlayer");
-            pp.SetActive(false);
+            myPlayer = GameObject.FindGameObjectWithTag("MyPlayer");
+            myPlayer.SetActive(false);
         }
 
         GameConstants.loadMySelectedTeam();
@@ -356,9 +356,9 @@ public class RegionTeamSelectionMenuListener : MonoBehaviour
     void OnDestroy()
     {
 
-        if (pp)
+        if (myPlayer)
         {
-            pp.SetActive(true);
+            myPlayer.SetActive(true);
         }
     }
 }

@@ -15,7 +15,7 @@ public class SettingsMenuListener : MonoBehaviour
     GameObject musicTitle;
     public GameObject resetWarning;
     public UISprite flag;
-    int inc;
+    int languageIndex;
 
     int resetCount;
 
@@ -27,15 +27,15 @@ public class SettingsMenuListener : MonoBehaviour
     {
 
 
-        if (inc < GameConstants.lang.Length - 1)
+        if (languageIndex < GameConstants.lang.Length - 1)
         {
-            inc = inc + 1;
-            Localization.language = GameConstants.lang[inc];
+            languageIndex = languageIndex + 1;
+            Localization.language = GameConstants.lang[languageIndex];
         }
         else
         {
-            inc = 0;
-            Localization.language = GameConstants.lang[inc];
+            languageIndex = 0;
+            Localization.language = GameConstants.lang[languageIndex];
         }
 
     }
@@ -45,15 +45,15 @@ public class SettingsMenuListener : MonoBehaviour
     /// </summary>
     public void langDown()
     {
-        if (inc > 0)
+        if (languageIndex > 0)
         {
-            inc = inc - 1;
-            Localization.language = GameConstants.lang[inc];
+            languageIndex = languageIndex - 1;
+            Localization.language = GameConstants.lang[languageIndex];
         }
         else
         {
-            inc = GameConstants.lang.Length - 1;
-            Localization.language = GameConstants.lang[inc];
+            languageIndex = GameConstants.lang.Length - 1;
+            Localization.language = GameConstants.lang[languageIndex];
         }
     }
 
@@ -126,7 +126,7 @@ public class SettingsMenuListener : MonoBehaviour
     void Start()
     {
 
-        inc = GameConstants.loadMyLanguage();
+        languageIndex = GameConstants.loadMyLanguage();
 
 
         if (ControllerScript.isSoundOn())
@@ -186,7 +186,7 @@ public class SettingsMenuListener : MonoBehaviour
     public void closeButtonClicked()
     {
 
-        GameConstants.saveMyLanguage(inc);
+        GameConstants.saveMyLanguage(languageIndex);
 
         Destroy(transform.root.gameObject);
 
