@@ -27,7 +27,7 @@ public class FPSTest : MonoBehaviour
         if (timeleft <= 0.0f)
         {
             // display two fractional digits (f2 format)
-            fpsRate = accum / (float)frames;
+            fpsRate = accum / frames;
             GetComponent<UILabel>().text = "FPS = " + fpsRate.ToString("f2");
 
             if (fpsRate<30) {

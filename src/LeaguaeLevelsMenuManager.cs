@@ -53,7 +53,7 @@ public class LeaguaeLevelsMenuManager : MonoBehaviour {
 			labels [1].text = ltm.lose.ToString ();
 			labels [2].text = ltm.draw.ToString ();
 			labels [3].text = ltm.pointss.ToString ();
-			labels [4].text = ltm.name.ToString ();
+			labels [4].text = ltm.name;
 			// The player's row shows the club name instead of the team name.
 			if (leaguaeTeamsRankingArray [i].GetComponentInChildren<UISprite> ().spriteName == ControllerScript.team1Name) {
 				labels [4].text = GameConstants.getClubName();

@@ -235,7 +235,7 @@ public class WorldMapMenuListener : MonoBehaviour
 					// levelsArray is indexed from 0, so level 3 reads levelsArray[2].
 					instructionLabel.text="Level "+GameConstants.lastCountryUnlocked+" :- [ "+ CoreLevels.levelsArray[GameConstants.lastCountryUnlocked-1].statement +" ]";
                     teamLocks[i - 1].SetActive(false);
-                    teamPointer.transform.parent = teamLocks[i - 1].transform.parent.transform;
+                    teamPointer.transform.parent = teamLocks[i - 1].transform.parent;
                     // Uses the lock's world position as a local offset under the lock's parent,
                     // then moves 70 units left of it.
                     teamPointer.transform.localPosition = new Vector3(teamLocks[i - 1].transform.position.x - 70, teamLocks[i - 1].transform.position.y, teamLocks[i - 1].transform.position.z);
@@ -243,7 +243,7 @@ public class WorldMapMenuListener : MonoBehaviour
                     // button on, so it is hidden.
                     if (i < limit)
                     {
-                        watchVideoButtonSprite.transform.parent = teamLocks[i].transform.parent.transform;
+                        watchVideoButtonSprite.transform.parent = teamLocks[i].transform.parent;
                         watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i].transform.position.x, teamLocks[i].transform.position.y, teamLocks[i].transform.position.z);
                     }
                     else
@@ -346,7 +346,7 @@ public class WorldMapMenuListener : MonoBehaviour
         // Removed first, so a second tap does not attach it twice. The handler removes itself when
         // OK runs it, and the close button clears all subscribers.
         AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
-        AlertDialogManager.AlertDialogConfirmButtonClicked += new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
+        AlertDialogManager.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
         AlertDialogManager.descriptionText = "Are you really want to unlock level by watching video ad?";
         // The close button resets this flag, so a cancelled dialog cannot start the reward later.
         watchVideoToUnlock = true;
@@ -455,11 +455,11 @@ public class WorldMapMenuListener : MonoBehaviour
                 {
                     GameConstants.lastCountryUnlocked = i;
                     teamLocks[i - 1].SetActive(false);
-                    teamPointer.transform.parent = teamLocks[i - 1].transform.parent.transform;
+                    teamPointer.transform.parent = teamLocks[i - 1].transform.parent;
                     teamPointer.transform.localPosition = new Vector3(teamLocks[i - 1].transform.position.x - 70, teamLocks[i - 1].transform.position.y, teamLocks[i - 1].transform.position.z);
                     if (i < limit)
                     {
-                        watchVideoButtonSprite.transform.parent = teamLocks[i].transform.parent.transform;
+                        watchVideoButtonSprite.transform.parent = teamLocks[i].transform.parent;
                         watchVideoButtonSprite.transform.localPosition = new Vector3(teamLocks[i].transform.position.x, teamLocks[i].transform.position.y, teamLocks[i].transform.position.z);
                     }
                     else
