@@ -318,7 +318,7 @@ public class WorldMapMenuListener : MonoBehaviour
     {
         if (continentParent.activeInHierarchy)
         {
-            #region display main manu
+            #region display main menu
             Instantiate(InstantiateMenuManager.instance.mainMenu);
             Destroy(transform.root.gameObject);
             #endregion
